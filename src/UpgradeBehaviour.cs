@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UpgradeBehaviour : MonoBehaviour
+{
+    public static UpgradeBehaviour instance = null;
+}
