@@ -1,0 +1,84 @@
+/*
+ * Connects to Tapjoy, shows its offerwall placement (requesting the content first when it isn't
+ * ready) and turns the Tapjoy currency balance into gems: a positive balance is spent and added to
+ * the gems on screen.
+ */
+using UnityEngine;
+using Tapjoy;
+
+public class TapjoyManager : MonoBehaviour
+{
+    #region Singleton
+    private static TapjoyManager instance = null;
+
+    public static TapjoyManager Getinstance()
+    {
+        if (instance == null)
+        {
+            instance = GameObject.FindObjectOfType(typeof(TapjoyManager)) as TapjoyManager;
+
+            if (instance == null)
+            {
+                var instanceContainer = new GameObject("TapjoyManager");
+                instance = instanceContainer.AddComponent<TapjoyManager>();
+            }
+        }
+        return instance;
+    }
+    #endregion
+
+    private const string OfferwallPlacement = "Offerwall";
+    private TJPlacement offerwall;
+
+    void Start()
+    {
+        TapjoyApi.OnGetCurrencyBalanceResponse += HandleGetCurrencyBalanceResponse;
+        TJPlacement.OnContentReady += HandleContentReady;
+        TapjoyApi.Connect();
+        offerwall = TJPlacement.CreatePlacement(OfferwallPlacement);
+    }
+
+    void OnDestroy()
+    {
+        TapjoyApi.OnGetCurrencyBalanceResponse -= HandleGetCurrencyBalanceResponse;
+        TJPlacement.OnContentReady -= HandleContentReady;
+        instance = null;
+    }
+
+    public void PlacementContentReady()
+    {
+        if (offerwall.IsContentReady())
+        {
+            offerwall.ShowContent();
+        }
+        else
+        {
+            offerwall.RequestContent();
+        }
+    }
+
+    void HandleContentReady(TJPlacement placement)
+    {
+        if (placement == offerwall)
+        {
+            offerwall.ShowContent();
+        }
+    }
+
+    public void GetCurrencyBalance()
+    {
+        TapjoyApi.GetCurrencyBalance();
+    }
+
+    void HandleGetCurrencyBalanceResponse(string currencyName, int balance)
+    {
+        if (balance <= 0)
+        {
+            return;
+        }
+
+        TapjoyApi.SpendCurrency(balance);
+        GameDataManager.Getinstance().AddMoney(GameDataManager.e_MoneyType.Dia, (ulong)balance);
+        GameManager.instance.SetMoney();
+    }
+}
