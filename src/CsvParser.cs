@@ -77,6 +77,11 @@ public class StreamTokenizer : IEnumerable<Token>
 				}
 			}
 		}
+
+		if (builder.Length > 0)
+		{
+			yield return new Token(TokenType.Value, builder.ToString());
+		}
 	}
 
 	IEnumerator IEnumerable.GetEnumerator()

@@ -159,6 +159,8 @@ namespace UnityEngine
             pendingDestroys.Clear();
             scheduled.Clear();
             quitRequested = false;
+            exceptions.Clear();
+            Debug.lines.Clear();
             Time.Reset();
             Input.Release();
             SceneManager.RaiseUnloaded(SceneManager.GetActiveScene());
