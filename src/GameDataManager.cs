@@ -266,12 +266,6 @@ public class GameDataManager : MonoBehaviour
             Dia -= (int)_iSubMoney;
         }
 
-        if (Gold <= 0)
-            return;
-
-        if (Dia <= 0)
-            return;
-
         SaveMoney();
     }
 

@@ -123,8 +123,8 @@ public static class Program
         PetData[] petRows = Resources.Load<Pet>("Table/Pet").dataArray;
         for (int i = 0; i < Constants.MaxPetCount; i++)
         {
-            game.Pets[i] = Add<Animator>("Pet" + (i + 1), pets, false);
-            game.Pets[i].gameObject.AddComponent<Image>().sprite = i < petRows.Length ? Resources.Load<Sprite>(petRows[i].Res) : null;
+            Image pet = Picture("Pet" + (i + 1), pets, i < petRows.Length ? petRows[i].Res : null, false, false);
+            game.Pets[i] = pet.gameObject.AddComponent<Animator>();
         }
         Transform buffs = Obj("Buffs", ui).transform;
         game.Buffs = new[] { Picture("DamageBuff", buffs, "UI_Img/buff/damage", false, false), Picture("AutoBuff", buffs, "UI_Img/buff/auto", false, false) };
