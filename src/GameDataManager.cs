@@ -394,7 +394,7 @@ public class GameDataManager : MonoBehaviour
             string strAdver = "Advertistings" + i;
             PlayerPrefs.SetInt(strAdver, AdindexLv);
 
-            string strCoolTime = "CoolTime" + i;
+            string strCoolTime = "CoolTimeData" + i;
             PlayerPrefs.SetFloat(strCoolTime, 0.0f);
         }
 

@@ -27,6 +27,7 @@ public abstract class GameTest : IDisposable
     // Closes the game as a person would and starts it again on the same saved progress.
     protected void Restart()
     {
+        Assert.Empty(Player.Exceptions);
         Player.Unload();
         Start();
     }
