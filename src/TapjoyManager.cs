@@ -6,26 +6,12 @@
 using UnityEngine;
 using Tapjoy;
 
-public class TapjoyManager : MonoBehaviour
+public class TapjoyManager : Singleton<TapjoyManager>
 {
-    #region Singleton
-    private static TapjoyManager instance = null;
-
     public static TapjoyManager Getinstance()
     {
-        if (instance == null)
-        {
-            instance = GameObject.FindObjectOfType(typeof(TapjoyManager)) as TapjoyManager;
-
-            if (instance == null)
-            {
-                var instanceContainer = new GameObject("TapjoyManager");
-                instance = instanceContainer.AddComponent<TapjoyManager>();
-            }
-        }
-        return instance;
+        return Instance;
     }
-    #endregion
 
     private const string OfferwallPlacement = "Offerwall";
     private TJPlacement offerwall;
@@ -42,7 +28,6 @@ public class TapjoyManager : MonoBehaviour
     {
         TapjoyApi.OnGetCurrencyBalanceResponse -= HandleGetCurrencyBalanceResponse;
         TJPlacement.OnContentReady -= HandleContentReady;
-        instance = null;
     }
 
     public void PlacementContentReady()

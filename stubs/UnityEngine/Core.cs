@@ -90,17 +90,12 @@ namespace UnityEngine
     public static class Screen
     {
         public static int sleepTimeout { get; set; }
-        public static int width { get; private set; } = 720;
-        public static int height { get; private set; } = 1280;
 
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            Screen.width = width;
-            Screen.height = height;
-        }
+        // Nothing is drawn, so there is no resolution to change.
+        public static void SetResolution(int width, int height, bool fullscreen) { }
     }
 
-    public enum RuntimePlatform { WindowsEditor = 7, Android = 11 }
+    public enum RuntimePlatform { Android = 11 }
 
     public static class Application
     {
@@ -110,7 +105,7 @@ namespace UnityEngine
         public static void Quit() { Engine.Quit(); }
     }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     public static class Input
     {
@@ -166,8 +161,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return Get(key, JTokenType.String, defaultValue); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return Get(key, JTokenType.Integer, defaultValue); }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { return Get(key, JTokenType.Float, defaultValue); }
         public static void SetString(string key, string value) { Set(key, new JValue(value)); }
         public static void SetInt(string key, int value) { Set(key, new JValue(value)); }
         public static void SetFloat(string key, float value) { Set(key, new JValue((double)value)); }
@@ -187,7 +180,6 @@ namespace UnityEngine
 
         public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-        public override string ToString() { return "(" + x + ", " + y + ")"; }
     }
 
     public struct Vector3
@@ -200,7 +192,6 @@ namespace UnityEngine
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
     public struct Color
@@ -214,7 +205,6 @@ namespace UnityEngine
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
         public static Color white { get { return new Color(1f, 1f, 1f); } }
-        public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
     }
 
     // Assets are named by their Resources path.
@@ -282,10 +272,8 @@ namespace UnityEngine
         internal bool paused;
 
         public void Play() { isPlaying = m_Clip != null; paused = false; }
-        public void Stop() { isPlaying = false; paused = false; }
         public void Pause() { if (isPlaying) { isPlaying = false; paused = true; } }
         public void UnPause() { if (paused) { isPlaying = true; paused = false; } }
-        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
         public void PlayOneShot(AudioClip clip, float volumeScale) { if (clip != null) oneShots.Add(clip.name); }
 
         internal override void Awoken()

@@ -44,7 +44,6 @@ namespace UnityEngine
                 .SelectMany(g => g.components).FirstOrDefault(c => type.IsInstanceOfType(c));
         }
 
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
     }
 
     public sealed class GameObject : Object
@@ -61,7 +60,6 @@ namespace UnityEngine
             get { return inScene && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, new Type[0]) { }
         public GameObject(string name, params Type[] components) : this(name, true, components) { }
 
@@ -125,13 +123,6 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            if (name.Contains("/"))
-            {
-                string[] parts = name.Trim('/').Split(new[] { '/' }, 2);
-                GameObject root = Engine.roots.FirstOrDefault(r => r.name == parts[0] && r.activeInHierarchy);
-                Transform found = root == null ? null : root.transform.Find(parts[1]);
-                return found != null && found.gameObject.activeInHierarchy ? found.gameObject : null;
-            }
             return Engine.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
     }
@@ -165,9 +156,6 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
-        public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
-        public Vector3 eulerAngles { get { return m_EulerAngles; } set { m_EulerAngles = value; } }
-
         public Vector3 position
         {
             get { return parent == null ? m_LocalPosition : parent.position + m_LocalPosition; }
@@ -178,8 +166,6 @@ namespace UnityEngine
         {
             m_EulerAngles = m_EulerAngles + new Vector3(xAngle, yAngle, zAngle);
         }
-
-        public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
@@ -252,25 +238,10 @@ namespace UnityEngine
             return StartCoroutine((IEnumerator)method.Invoke(this, args));
         }
 
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine c in Engine.coroutines.Where(c => c.owner == this)) c.done = true;
-        }
-
         public static void print(object message) { Debug.Log(message); }
     }
 
-    public class ScriptableObject : Object
-    {
-        public static ScriptableObject CreateInstance(Type type)
-        {
-            ScriptableObject instance = (ScriptableObject)Activator.CreateInstance(type);
-            Engine.Send(instance, "OnEnable");
-            return instance;
-        }
-
-        public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-    }
+    public class ScriptableObject : Object { }
 
     public class YieldInstruction { }
 
@@ -281,10 +252,7 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get { return true; } }
-    }
+    public class AsyncOperation : YieldInstruction { }
 
     public sealed class Coroutine : YieldInstruction
     {

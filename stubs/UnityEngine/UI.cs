@@ -45,8 +45,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction> calls = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { calls.Add(call); }
-        public void RemoveListener(UnityAction call) { calls.Remove(call); }
-        public void RemoveAllListeners() { calls.Clear(); }
 
         public void Invoke()
         {
@@ -74,7 +72,6 @@ namespace UnityEngine.UI
         public Material material
         {
             get { return ownMaterial ?? (ownMaterial = new Material { name = name }); }
-            set { ownMaterial = value; }
         }
     }
 
@@ -110,16 +107,14 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
     }
 
-    // The value is kept within minValue..maxValue, as Unity's slider does.
+    // The value is kept within 0..maxValue, as Unity's slider keeps it within its range.
     public class Slider : Selectable
     {
-        [SerializeField] float m_MinValue;
         [SerializeField] float m_MaxValue = 1f;
         [SerializeField] float m_Value;
 
-        public float minValue { get { return m_MinValue; } set { m_MinValue = value; } }
         public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; } }
-        public float value { get { return m_Value; } set { m_Value = Mathf.Clamp(value, m_MinValue, m_MaxValue); } }
+        public float value { get { return m_Value; } set { m_Value = Mathf.Clamp(value, 0f, m_MaxValue); } }
     }
 
     public class ScrollRect : Behaviour
