@@ -77,10 +77,11 @@ public class CharacterTabBehaviour : MonoBehaviour
             else
             {
                 SkillInfo skill = Global.m_SkillDataManager.GetSkillinfo(passiveLevel);
+                SkillInfo next = Global.m_SkillDataManager.GetSkillinfo(passiveLevel + 1);
                 CharacterButton[i].strDesc.text = skill.desc;
                 CharacterButton[i].strName.text = skill.name;
                 CharacterButton[i].lv.text      = "LV" + skill.lv;
-                CharacterButton[i].cost.text    =  string.Format("{0:#,##0}", Global.m_SkillDataManager.GetSkillinfo(passiveLevel + 1).cost);
+                CharacterButton[i].cost.text    =  string.Format("{0:#,##0}", next.cost);
                 float AddAbility = 0;
                 string Style;
                 if (i == 0)
@@ -106,7 +107,7 @@ public class CharacterTabBehaviour : MonoBehaviour
 
 
                 // The overlay covers the button whenever gold is below the next level's cost.
-                if (GameDataManager.Getinstance().GetGold() >= Global.m_SkillDataManager.GetSkillinfo(passiveLevel + 1).cost)
+                if (GameDataManager.Getinstance().GetGold() >= next.cost)
                 {
                     CharacterButton[i].btnDisabiled.gameObject.SetActive(false);
                 }
