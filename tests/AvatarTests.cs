@@ -10,8 +10,6 @@ public class AvatarTests : GameTest
 {
     const string Rows = "UI/UIManager/Avatar/Content/";
 
-    static bool Active(string path) { return Player.Find(path) != null && Player.Find(path).activeInHierarchy; }
-
     // What show prints for the equipped avatar's body under PlayerBehaviour.
     string Body() { return Do("show UI/PlayerBehaviour").Split('\n')[1]; }
 
@@ -24,12 +22,12 @@ public class AvatarTests : GameTest
 
         Assert.Equal("먹보", Text(Rows + "#0/On/Name"));
         Assert.Equal("탭당 섭취량 10, 크리티컬 5%, 각성 5초", Text(Rows + "#0/On/Desc"));
-        Assert.False(Active(Rows + "#0/On/Btnbuy"));
+        Assert.False(Shown(Rows + "#0/On/Btnbuy"));
         Assert.Equal("사용중", Text(Rows + "#0/On/BtnChange/Change"));
 
         // 30 gems reach the cost of 30 but not of 100.
         Assert.Equal("30", Text(Rows + "#1/On/Btnbuy/BuyCost"));
-        Assert.False(Active(Rows + "#1/On/btnDisabled") || Active(Rows + "#1/On/BtnChange"));
+        Assert.False(Shown(Rows + "#1/On/btnDisabled") || Shown(Rows + "#1/On/BtnChange"));
         Assert.Equal("100", Text(Rows + "#2/On/Btnbuy/BuyCost"));
         Assert.Equal("refused: " + Rows + "#2/On/Btnbuy is covered by btnDisabled\n", Do("click " + Rows + "#2/On/Btnbuy"));
     }
@@ -77,7 +75,7 @@ public class AvatarTests : GameTest
         PlayerPrefs.SetInt("Dia", 5);
         Start();
         Do("click UI/Tabs/AvatarTab");
-        Assert.False(Active(Rows + "#2/On/Btnbuy"));
+        Assert.False(Shown(Rows + "#2/On/Btnbuy"));
         Assert.Equal("교체", Text(Rows + "#2/On/BtnChange/Change"));
 
         Do("click " + Rows + "#2/On/BtnChange");
@@ -101,18 +99,18 @@ public class AvatarTests : GameTest
         // A tap just before the bubble's turn keeps the auto tap from drawing a number in between.
         Do("wait 7.5");
         Do("click UI/TouchArea");
-        Assert.False(Active("UI/Chat"));
+        Assert.False(Shown("UI/Chat"));
         UnityEngine.Random.InitState(5); // picks line 3
         Do("wait 0.6");
         Assert.Equal("배가 안 불러\n더 먹자", Text("UI/Chat/ChatText"));
-        Assert.True(Active("UI/Chat"));
+        Assert.True(Shown("UI/Chat"));
         Do("wait 2");
-        Assert.False(Active("UI/Chat"));
+        Assert.False(Shown("UI/Chat"));
 
         Do("wait 7.5");
         Do("click UI/TouchArea");
         UnityEngine.Random.InitState(0); // picks line 6, which avatar 1 hasn't
         Do("wait 0.6");
-        Assert.False(Active("UI/Chat"));
+        Assert.False(Shown("UI/Chat"));
     }
 }

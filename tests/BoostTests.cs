@@ -15,8 +15,6 @@ public class BoostTests : GameTest
 {
     const string Rows = "UI/UIManager/Advertising/Content/#";
 
-    static bool Shown(string path) { return Player.Find(path).activeInHierarchy; }
-
     static float Hp { get { return Player.Find("UI/hpBar").GetComponent<Slider>().value; } }
 
     float TapDamage()

@@ -12,8 +12,6 @@ public class CharacterTests : GameTest
 {
     const string Tab = "UI/UIManager/Character/";
 
-    static bool Shown(string path) { return Player.Find(path).activeInHierarchy; }
-
     [Fact]
     public void CharacterTabShowsEachPassiveWithItsNextCostAbilityAndCover()
     {

@@ -36,6 +36,8 @@ public abstract class GameTest : IDisposable
 
     protected string Text(string path) { return Player.Find(path).GetComponent<Text>().text; }
 
+    protected static bool Shown(string path) { return Player.Find(path).activeInHierarchy; }
+
     protected static void SetPref(string key, string value) { PlayerPrefs.SetString(key, value); }
 
     public void Dispose()

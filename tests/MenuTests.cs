@@ -10,8 +10,6 @@ public class MenuTests : GameTest
 {
     const string Rows = "UI/UIManager/Menu/Content/", Pop = "UI/popUp(Clone)";
 
-    static bool Active(string path) { return Player.Find(path) != null && Player.Find(path).activeInHierarchy; }
-
     // The first line that show prints: the object's name and what a person sees of it.
     string Seen(string path) { return Do("show " + path).Split('\n')[0]; }
 
@@ -35,9 +33,9 @@ public class MenuTests : GameTest
 
         // Unlocked by 김치 LV 2 and paid for by the 100 gold: nothing covers its buy button.
         Assert.Equal("100", Text(Rows + "#2/On/Btnbuy/BuyCost"));
-        Assert.False(Active(Rows + "#2/On/btnDisabled") || Active(Rows + "#2/ListDisabled") || Active(Rows + "#2/Unlock"));
+        Assert.False(Shown(Rows + "#2/On/btnDisabled") || Shown(Rows + "#2/ListDisabled") || Shown(Rows + "#2/Unlock"));
 
-        Assert.True(Active(Rows + "#3/ListDisabled"));
+        Assert.True(Shown(Rows + "#3/ListDisabled"));
         Assert.Equal("계란말이 LV 2 달성 시 해금", Text(Rows + "#3/Unlock"));
     }
 
@@ -55,7 +53,7 @@ public class MenuTests : GameTest
         Do("click " + Pop + "/btnNo");
         Assert.Null(Player.Find(Pop));
         Assert.Equal("50", Text("UI/Gold"));
-        Assert.False(Active("UI/Sides/Side0"));
+        Assert.False(Shown("UI/Sides/Side0"));
 
         Do("click " + Rows + "#1/On/Btnbuy");
         Do("click " + Pop + "/btnYes");
@@ -67,8 +65,8 @@ public class MenuTests : GameTest
         // Spending the last gold (with no gems) is saved too.
         Restart();
         Assert.Equal("0", Text("UI/Gold"));
-        Assert.True(Active("UI/Sides/Side0"));
-        Assert.True(Active(Rows + "#1/On/BtnUpgrade"));
+        Assert.True(Shown("UI/Sides/Side0"));
+        Assert.True(Shown(Rows + "#1/On/BtnUpgrade"));
     }
 
     [Fact]
@@ -77,10 +75,10 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt("FoonIndex1", 1);
         PlayerPrefs.SetInt("FoodSubMenu", 1);
         Start();
-        Assert.True(Active(Rows + "#0/On/btnDisabled"));
+        Assert.True(Shown(Rows + "#0/On/btnDisabled"));
         for (int i = 0; i < 40 && GameDataManager.Getinstance().GetGold() < 100; i++) Do("click UI/TouchArea");
         Do("click UI/TouchArea");
-        Assert.False(Active(Rows + "#0/On/btnDisabled"));
+        Assert.False(Shown(Rows + "#0/On/btnDisabled"));
         ulong gold = GameDataManager.Getinstance().GetGold();
 
         Do("click " + Rows + "#0/On/BtnUpgrade");
@@ -93,7 +91,7 @@ public class MenuTests : GameTest
         Assert.Equal("hpBar  Slider 100", Seen("UI/hpBar"));
         Assert.Equal("Food  Image Food/Main/main_1", Seen("UI/Food"));
         Assert.Equal("LV 1 > 2", Text(Rows + "#0/On/BtnUpgrade/Upgrade"));
-        Assert.False(Active("UI/AdsRewardMessage"));
+        Assert.False(Shown("UI/AdsRewardMessage"));
 
         GameDataManager.Getinstance().AddMoney(GameDataManager.e_MoneyType.Gold, 150);
         GameManager.instance.SetMoney();
@@ -117,7 +115,7 @@ public class MenuTests : GameTest
         Start();
 
         Do("click UI/CatalogueButton");
-        Assert.True(Active(Panel + "Tabs/Tab0/On"));
+        Assert.True(Shown(Panel + "Tabs/Tab0/On"));
         Assert.Equal("Img  Image Food/Icon/main_1", Seen(Row + "Slot1/Img"));
         Assert.Equal("Img  Image UI_Img/catalogue/unknown", Seen(Row + "Slot2/Img"));
         Assert.Equal("Img  Image UI_Img/catalogue/reward", Seen(Row + "Slot4/Img"));
@@ -125,19 +123,19 @@ public class MenuTests : GameTest
         Assert.Null(Player.Find(Pop));
 
         Do("click " + Panel + "Tabs/Tab1");
-        Assert.False(Active(Panel + "Tabs/Tab0/On"));
-        Assert.True(Active(Panel + "Tabs/Tab1/On"));
+        Assert.False(Shown(Panel + "Tabs/Tab0/On"));
+        Assert.True(Shown(Panel + "Tabs/Tab1/On"));
         Assert.Equal("Img  Image Food/Icon/side_1_1", Seen(Row + "Slot0/Img"));
 
         Do("click " + Row + "Slot0");
         Assert.Equal("도감", Text(Pop + "/Title"));
-        Assert.True(Active(Pop + "/btnExit"));
-        Assert.False(Active(Pop + "/btnYes") || Active(Pop + "/btnNo"));
+        Assert.True(Shown(Pop + "/btnExit"));
+        Assert.False(Shown(Pop + "/btnYes") || Shown(Pop + "/btnNo"));
         Do("click " + Pop + "/btnExit");
         Assert.Null(Player.Find(Pop));
 
         Do("click " + Panel + "Close");
-        Assert.False(Active("UI/Catalogue/CataloguePanel"));
+        Assert.False(Shown("UI/Catalogue/CataloguePanel"));
         Assert.Equal(0, Player.Find(Panel + "ScrollView/Content").transform.childCount);
     }
 }
