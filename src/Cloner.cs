@@ -4,6 +4,8 @@
  * rebuilding class instances field by field.
  */
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -28,7 +30,7 @@ public class Cloner
             throw new ArgumentNullException("Object cannot be null");
         }
 
-		return (T)Process(obj);
+		return (T)Process(obj, new Dictionary<object, object>(ReferenceEqualityComparer.Instance));
     }
 
     #endregion
@@ -39,12 +41,19 @@ public class Cloner
     /// Recursively clones objects.
     /// </summary>
     /// <param name="obj">The object to clone.</param>
+    /// <param name="copies">The copy already made of each object reached, so a back reference
+    /// points at the copy.</param>
     /// <returns>A cloned object.</returns>
-    static object Process(object obj)
+    static object Process(object obj, Dictionary<object, object> copies)
     {
         if (obj == null)
         {
             return null;
+        }
+
+        if (copies.TryGetValue(obj, out object done))
+        {
+            return done;
         }
 
         Type type = obj.GetType();
@@ -61,9 +70,10 @@ public class Cloner
 			Type elementType = type.GetElementType();
             Array array = obj as Array;
             Array copied = Array.CreateInstance(elementType, array.Length);
+            copies[obj] = copied;
             for (int i = 0; i < array.Length; i++)
             {
-                copied.SetValue(Process(array.GetValue(i)), i);
+                copied.SetValue(Process(array.GetValue(i), copies), i);
             }
 
             // The copy is created with obj's element type and length, so it already has obj's
@@ -75,9 +85,15 @@ public class Cloner
         {
 			// Needs a parameterless constructor; a class without one makes CreateInstance throw.
 			object copiedObject = Activator.CreateInstance(obj.GetType());
+            copies[obj] = copiedObject;
             // Public and non-public instance fields are both read, so copying never goes through
             // properties.
             FieldInfo[] fieldInfo = type.GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+            // A base class's private fields are not among the derived type's, so each base adds its own.
+            for (Type baseType = type.BaseType; baseType != null; baseType = baseType.BaseType)
+            {
+                fieldInfo = fieldInfo.Concat(baseType.GetFields(BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(f => f.IsPrivate)).ToArray();
+            }
 
             foreach (FieldInfo field in fieldInfo)
             {
@@ -87,7 +103,7 @@ public class Cloner
                     continue;
                 }
 
-                field.SetValue(copiedObject, Process(fieldObject));
+                field.SetValue(copiedObject, Process(fieldObject, copies));
             }
 
             return copiedObject;

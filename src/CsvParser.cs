@@ -35,9 +35,23 @@ public class StreamTokenizer : IEnumerable<Token>
 	{
 		StringBuilder builder = new StringBuilder();
 		string line;
+		bool firstLine = true;
 
 		while ((line = _reader.ReadLine()) != null)
 		{
+			// A line break ends a field as a comma does; inside quotes it is kept as a line break.
+			if (!firstLine)
+			{
+				if (builder.Length > 0)
+				{
+					yield return new Token(TokenType.Value, builder.ToString());
+					builder.Length = 0;
+				}
+
+				yield return new Token(TokenType.Comma, "\n");
+			}
+			firstLine = false;
+
 			foreach (char c in line)
 			{
 				switch (c)

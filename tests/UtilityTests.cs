@@ -15,9 +15,16 @@ public class UtilityTests
         Assert.Equal(new[] { "a", "b,c", "d" }, new CsvParser("a,\"b,c\",d").ToArray());
         Assert.Equal(new[] { "a", "", "b" }, new CsvParser("a,,b").ToArray());
         Assert.Equal(new[] { "a", "b" }, new CsvParser("a,b,").ToArray());
+        Assert.Equal(new[] { "a", "b", "c", "d\ne" }, new CsvParser("a,b\nc,\"d\ne\"").ToArray());
     }
 
-    class Box
+    class Tagged
+    {
+        int tag;
+        public int Tag { get { return tag; } set { tag = value; } }
+    }
+
+    class Box : Tagged
     {
         public int[] numbers;
         public Box inner;
@@ -40,6 +47,13 @@ public class UtilityTests
         Assert.Equal("top", copy.label);
         Assert.Null(copy.inner.inner);
         Assert.Throws<ArgumentNullException>(() => Cloner.DeepCopy<Box>(null));
+
+        // A base class's private field is copied, and a back reference points at the copy.
+        Box loop = new Box { Tag = 7 };
+        loop.inner = new Box { inner = loop };
+        Box loopCopy = Cloner.DeepCopy(loop);
+        Assert.Equal(7, loopCopy.Tag);
+        Assert.Same(loopCopy, loopCopy.inner.inner);
     }
 
     class InScene : MonoBehaviour { }
