@@ -207,6 +207,10 @@ public class PetScrollView : MonoBehaviour
             {
                  Debug.Log("Pet Table Miss Math Table id : " + iPetIndex);
                  yield return null;
+                 // The slot stays locked and empty, and the list goes on with the next id.
+                 i++;
+                 iPetIndex++;
+                 continue;
             }
 
             if (petInfo.tabletype == 1) //음식펫 부엉이

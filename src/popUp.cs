@@ -379,6 +379,7 @@ public class PopUp : MonoBehaviour
         Name.text = name;
         Desc.text = desc;
         LV.text = Lv;
+        Index0 = Index;
         BtnYesText.text = "예스";
         BtnNoText.text = "노";
         UpType = Type;

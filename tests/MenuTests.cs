@@ -70,6 +70,19 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void APopupGivenByItsTextsBuysTheDishOfItsIndex()
+    {
+        SetPref("strGold", "50");
+        PlayerPrefs.SetInt("FoonIndex0", 1);
+        Start();
+
+        PopUpController.CreatingPopup("음식 구매", "", "김치", "", "Food/Side/side_1_1", 1, PopUpController.PopUpType.Menu_buy);
+        Do("click " + Pop + "/btnYes");
+        Assert.Equal("0", Text("UI/Gold"));
+        Assert.True(Shown("UI/Sides/Side0"));
+    }
+
+    [Fact]
     public void UpgradingRaisesTheLevelLoadsTheDishAndPaysTheReward()
     {
         PlayerPrefs.SetInt("FoonIndex1", 1);

@@ -43,6 +43,27 @@ public class PetTests : GameTest
     }
 
     [Fact]
+    public void APetMissingFromTheTableLeavesItsSlotLockedAndTheRestListed()
+    {
+        PlayerPrefs.SetInt("FoonIndex0", 1);
+        Start();
+        Global.m_PetDataManager.PetInfos.Remove(2);
+        try
+        {
+            Do("click UI/Tabs/PetTab");
+            Do("wait 0.1");
+            Assert.Equal(4, Player.Find("UI/UIManager/Pet/Content").transform.childCount);
+            Assert.True(Shown(Rows + "#1/Off"));
+            Assert.Equal("입양", Text(Rows + "#0/On/Btnbuy/Buy"));
+            Assert.Equal("대식가 영입 시 입양 가능", Text(Rows + "#2/Off/Name"));
+        }
+        finally
+        {
+            Global.m_PetDataManager.LoadDataFile();
+        }
+    }
+
+    [Fact]
     public void AdoptingThroughThePopupShowsThePetAndIsSaved()
     {
         PlayerPrefs.SetInt("FoonIndex0", 1);
