@@ -115,9 +115,8 @@ public class AdvertisingScrollView : MonoBehaviour {
                 GameManager.instance.useSkill(model.Id);
             });
             
-            // The comparison is strict: a cost of 50 with 60 gems enables the button, but a cost
-            // of 50 with exactly 50 gems leaves it covered.
-            if (model.diaCost < GameDataManager.Getinstance().GetDia())
+            // A cost of 50 with 50 gems or more enables the button.
+            if (model.diaCost <= GameDataManager.Getinstance().GetDia())
             {
                 view.DiabtnDisabled.gameObject.SetActive(false);
             }

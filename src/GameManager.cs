@@ -711,7 +711,7 @@ public class GameManager : MonoBehaviour
             TapjoyRewardTime = 0;
         }
 
-        if ((Application.platform == RuntimePlatform.Android) && Input.GetKey(KeyCode.Escape))
+        if ((Application.platform == RuntimePlatform.Android) && Input.GetKeyDown(KeyCode.Escape))
         {
             PopUpController.CreatingPopup(0, PopUpController.PopUpType.Exit, 0, 0);
         }

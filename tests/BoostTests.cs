@@ -36,7 +36,7 @@ public class BoostTests : GameTest
     [Fact]
     public void BoostTabShowsLevelsAdButtonGemCoversAndCooldownTime()
     {
-        PlayerPrefs.SetInt("Dia", 10);
+        PlayerPrefs.SetInt("Dia", 9);
         CoolUntil(DateTime.Now.AddMinutes(90));
         OpenTab();
         Assert.Equal("Icon/ad_icon/ad_1", Player.Find(Rows + "0/On/Img").GetComponent<Image>().sprite.name);

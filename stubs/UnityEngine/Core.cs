@@ -111,7 +111,8 @@ namespace UnityEngine
     {
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
+        // The player holds a key for one frame only, so a held key went down on this frame.
+        public static bool GetKeyDown(KeyCode key) { return held.Contains(key); }
 
         internal static void Hold(KeyCode key) { held.Add(key); }
         internal static void Release() { held.Clear(); }
