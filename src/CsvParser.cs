@@ -39,20 +39,9 @@ public class StreamTokenizer : IEnumerable<Token>
 
 		while ((line = _reader.ReadLine()) != null)
 		{
-			// A line break ends a field as a comma does; inside quotes it is kept as a line break.
-			if (!firstLine)
-			{
-				if (builder.Length > 0)
-				{
-					yield return new Token(TokenType.Value, builder.ToString());
-					builder.Length = 0;
-				}
-
-				yield return new Token(TokenType.Comma, "\n");
-			}
-			firstLine = false;
-
-			foreach (char c in line)
+			// The line break before each later line ends a field as a comma does; inside quotes it
+			// is kept as a line break.
+			foreach (char c in firstLine ? line : "\n" + line)
 			{
 				switch (c)
 				{
@@ -72,6 +61,7 @@ public class StreamTokenizer : IEnumerable<Token>
 							yield return new Token(TokenType.Quote, c.ToString());
 						}
 						break;
+					case '\n':
 					case ',':
 						{
 							if (builder.Length > 0)
@@ -90,6 +80,8 @@ public class StreamTokenizer : IEnumerable<Token>
 						break;
 				}
 			}
+
+			firstLine = false;
 		}
 
 		if (builder.Length > 0)
