@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Networking;
 using System;
-using Tapjoy;
+using TapjoyUnity;
 
 public class GameManager : MonoBehaviour
 {

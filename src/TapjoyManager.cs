@@ -4,7 +4,7 @@
  * the gems on screen.
  */
 using UnityEngine;
-using Tapjoy;
+using TapjoyUnity;
 
 public class TapjoyManager : Singleton<TapjoyManager>
 {
@@ -18,15 +18,15 @@ public class TapjoyManager : Singleton<TapjoyManager>
 
     void Start()
     {
-        TapjoyApi.OnGetCurrencyBalanceResponse += HandleGetCurrencyBalanceResponse;
+        Tapjoy.OnGetCurrencyBalanceResponse += HandleGetCurrencyBalanceResponse;
         TJPlacement.OnContentReady += HandleContentReady;
-        TapjoyApi.Connect();
+        Tapjoy.Connect();
         offerwall = TJPlacement.CreatePlacement(OfferwallPlacement);
     }
 
     void OnDestroy()
     {
-        TapjoyApi.OnGetCurrencyBalanceResponse -= HandleGetCurrencyBalanceResponse;
+        Tapjoy.OnGetCurrencyBalanceResponse -= HandleGetCurrencyBalanceResponse;
         TJPlacement.OnContentReady -= HandleContentReady;
     }
 
@@ -52,7 +52,7 @@ public class TapjoyManager : Singleton<TapjoyManager>
 
     public void GetCurrencyBalance()
     {
-        TapjoyApi.GetCurrencyBalance();
+        Tapjoy.GetCurrencyBalance();
     }
 
     void HandleGetCurrencyBalanceResponse(string currencyName, int balance)
@@ -62,7 +62,7 @@ public class TapjoyManager : Singleton<TapjoyManager>
             return;
         }
 
-        TapjoyApi.SpendCurrency(balance);
+        Tapjoy.SpendCurrency(balance);
         GameDataManager.Getinstance().AddMoney(GameDataManager.e_MoneyType.Dia, (ulong)balance);
         GameManager.instance.SetMoney();
     }

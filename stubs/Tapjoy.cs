@@ -1,18 +1,17 @@
 /*
- * Stand-in for the Tapjoy SDK: the namespace Tapjoy for what TapjoyManager calls, and
- * TapjoyUnity, .Internal and .Internal.UnityCompat for what TapjoyUnityInit and
- * TapjoyCallbacksSample name. It reaches no server and works only once
- * ApiBindingAndroid.Install() ran. A placement's content is ready a frame after it is requested,
- * and a shown placement is dismissed on a later frame. The currency balance starts at 0 and only
- * a test sets it.
+ * Stand-in for the Tapjoy SDK: the namespace TapjoyUnity for what TapjoyManager and
+ * TapjoyCallbacksSample call, and .Internal and .Internal.UnityCompat for what TapjoyUnityInit
+ * names. It reaches no server and works only once ApiBindingAndroid.Install() ran. A placement's
+ * content is ready a frame after it is requested, and a shown placement is dismissed on a later
+ * frame. The currency balance starts at 0 and only a test sets it.
  */
 using System;
 using TapjoyUnity.Internal;
 using UnityEngine;
 
-namespace Tapjoy
+namespace TapjoyUnity
 {
-    public static class TapjoyApi
+    public static class Tapjoy
     {
         internal static int balance;
 
@@ -55,7 +54,7 @@ namespace Tapjoy
 
         public void RequestContent()
         {
-            if (!TapjoyApi.IsConnected) return;
+            if (!Tapjoy.IsConnected) return;
             Debug.Log("Tapjoy: requesting " + name);
             Engine.Schedule(1, () =>
             {
@@ -73,10 +72,7 @@ namespace Tapjoy
             Engine.Schedule(2, () => Debug.Log("Tapjoy: " + name + " dismissed"));
         }
     }
-}
 
-namespace TapjoyUnity
-{
     public abstract class TapjoyRuntimeCallbacks
     {
         public virtual string GetFyberUserId() { return null; }

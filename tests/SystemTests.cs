@@ -106,24 +106,24 @@ public class SystemTests : GameTest
         Start();
         try
         {
-            Tapjoy.TapjoyApi.balance = 7;
+            TapjoyUnity.Tapjoy.balance = 7;
             Do("click UI/Tabs/PetTab");
             Assert.Equal("7", Text("UI/Dia"));
-            Assert.Equal(0, Tapjoy.TapjoyApi.balance);
+            Assert.Equal(0, TapjoyUnity.Tapjoy.balance);
             Do("click UI/Tabs/MenuTab");
             Assert.Equal("7", Text("UI/Dia"));
             Assert.Equal(1, Logged("Tapjoy: spent 7"));
 
-            Tapjoy.TapjoyApi.balance = 5;
+            TapjoyUnity.Tapjoy.balance = 5;
             Do("wait 290");
-            Assert.Equal(5, Tapjoy.TapjoyApi.balance);
+            Assert.Equal(5, TapjoyUnity.Tapjoy.balance);
             Do("wait 20");
-            Assert.Equal(0, Tapjoy.TapjoyApi.balance);
+            Assert.Equal(0, TapjoyUnity.Tapjoy.balance);
             Assert.Equal(1, Logged("Tapjoy: spent 5"));
         }
         finally
         {
-            Tapjoy.TapjoyApi.balance = 0;
+            TapjoyUnity.Tapjoy.balance = 0;
         }
     }
 }
