@@ -88,7 +88,7 @@ public class GameManager : MonoBehaviour
     {
         instance = this;
 
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Screen.SetResolution(720, 1280, true);
         // Set screen resolution.
     }
@@ -224,7 +224,7 @@ public class GameManager : MonoBehaviour
         obj.name = "Avatar";
         obj.transform.SetParent(PlayerBehaviour.transform, false);
          
-        this.BasicDamage = (int)info.attack;
+        this.BasicDamage = info.attack;
         this.BasicFeverTime = info.fevertime;
         this.CriticalRate = (int)info.critical;
         

@@ -2,7 +2,6 @@
  * The start: the main scene it builds shows the first screen filled from the tables, a restart
  * brings back the saved progress, and the Global and SideMenu tables load by their keys.
  */
-using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
 using Xunit;

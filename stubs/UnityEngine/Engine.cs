@@ -5,7 +5,6 @@
  * remapped into the clone, and the log of exceptions that Unity would print and step over.
  */
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;

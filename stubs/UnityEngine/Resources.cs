@@ -78,7 +78,7 @@ namespace UnityEngine
                 case ".wav":
                     return new AudioClip { name = path };
                 default:
-                    return type == typeof(Sprite) ? (Object)new Sprite { name = path } : new Texture2D { name = path };
+                    return type == typeof(Sprite) ? new Sprite { name = path } : new Texture2D { name = path };
             }
         }
 
