@@ -41,7 +41,8 @@ public class CharacterTabBehaviour : MonoBehaviour
 
             // A missing next-level entry (2008 in that example) marks the maximum; the current
             // entry must exist in both branches.
-            if (Global.m_SkillDataManager.GetSkillinfo(passiveLevel + 1) == null) //max
+            SkillInfo next = Global.m_SkillDataManager.GetSkillinfo(passiveLevel + 1);
+            if (next == null) //max
             {
                 SkillInfo skill = Global.m_SkillDataManager.GetSkillinfo(passiveLevel);
                 CharacterButton[i].strDesc.text   = skill.desc;
@@ -77,7 +78,6 @@ public class CharacterTabBehaviour : MonoBehaviour
             else
             {
                 SkillInfo skill = Global.m_SkillDataManager.GetSkillinfo(passiveLevel);
-                SkillInfo next = Global.m_SkillDataManager.GetSkillinfo(passiveLevel + 1);
                 CharacterButton[i].strDesc.text = skill.desc;
                 CharacterButton[i].strName.text = skill.name;
                 CharacterButton[i].lv.text      = "LV" + skill.lv;
